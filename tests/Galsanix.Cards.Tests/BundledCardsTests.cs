@@ -23,11 +23,12 @@ public class BundledCardsTests
     public void BundledCatalogsTranslateAndFallBackToGerman()
     {
         var db = BundledCards.Database;
-        var en = BundledCards.Catalog("en");
+        // "EN" first: its resource name must be lowercased, since later calls hit the cache.
+        var en = BundledCards.Catalog("EN");
 
         Assert.Equal(("en", db.Version), (en.Language, en.CardDatabaseVersion));
         Assert.Equal("Fireball", en.NameOf(db["feuer"]));
-        Assert.Same(en, BundledCards.Catalog("EN"));
+        Assert.Same(en, BundledCards.Catalog("en"));
         foreach (var language in BundledCards.AvailableLanguages)
             Assert.Empty(BundledCards.Catalog(language).MissingTranslations(db));
 
