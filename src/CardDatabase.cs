@@ -32,8 +32,9 @@ public sealed class CardDatabase
         Shards = All.OfType<ShardDefinition>().ToArray();
         RuneMasters = All.OfType<RuneMasterDefinition>().ToArray();
         HighRunes = All.OfType<HighRuneDefinition>().ToArray();
-        // ToDictionary throws ArgumentException, not CardDatabaseException, when two high runes
-        // share one rune.
+        var shared = HighRunes.GroupBy(r => r.Rune).FirstOrDefault(g => g.Count() > 1);
+        if (shared != null)
+            throw new CardDatabaseException($"Doppelte hohe Rune für '{RuneNames.ToGerman(shared.Key)}'.");
         _highRunesByRune = HighRunes.ToDictionary(r => r.Rune);
     }
 

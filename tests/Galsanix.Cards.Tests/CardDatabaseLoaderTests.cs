@@ -51,6 +51,7 @@ public class CardDatabaseLoaderTests
     [InlineData("{'id':'x','art':'splitter','name':'X','rune':'Wille','kosten':2.0,'text':'','max_kopien':1}")]
     [InlineData("{'id':'x','art':'zauber','name':'X','rune':'Wille','max_kopien':1,'formen':{'gu':{'kosten':1,'text':'a'},'ardai':{'kosten':1,'text':'b'}}}")]
     [InlineData(SampleJson.HighRune + "," + SampleJson.HighRune)] // duplicate id
+    [InlineData(SampleJson.HighRune + ",{'id':'hoch2','art':'hohe_rune','name':'Y','rune':'Stärke','text':''}")] // two high runes on one rune
     public void RejectsInvalidCards(string cards)
     {
         Assert.Throws<CardDatabaseException>(() => CardDatabaseLoader.LoadFromJson(SampleJson.Document(cards)));
