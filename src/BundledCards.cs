@@ -28,8 +28,8 @@ public static class BundledCards
     /// </summary>
     public static IReadOnlyList<string> AvailableLanguages { get; } = new[] { "de", "en" };
 
-    /// <summary>L&auml;dt (und cached) den Text-Katalog f&uuml;r die angegebene Sprache.
-    /// Eine fehlende Sprache f&auml;llt auf Deutsch zur&uuml;ck ("de").</summary>
+    /// <summary>Lädt (und cached) den Text-Katalog für die angegebene Sprache.
+    /// Eine fehlende Sprache fällt auf Deutsch zurück ("de").</summary>
     public static CardTextCatalog Catalog(string language)
     {
         // Null, empty or blank language becomes "de" before the cache lookup, so all of them share

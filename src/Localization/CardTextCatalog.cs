@@ -72,7 +72,7 @@ public sealed class CardTextCatalog
         };
     }
 
-    /// <summary>Kartentext eines Zaubers in einer bestimmten Form in dieser Sprache (leer &rarr; Deutsch der Datenbank).</summary>
+    /// <summary>Kartentext eines Zaubers in einer bestimmten Form in dieser Sprache (leer → Deutsch der Datenbank).</summary>
     public string TextOf(SpellDefinition spell, InvocationForm form)
     {
         if (_cards.TryGetValue(spell.Id, out var l) && l.Forms is not null
