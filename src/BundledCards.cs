@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using Galsanix.Cards.Localization;
 
 namespace Galsanix.Cards;
@@ -62,7 +61,7 @@ public static class BundledCards
     /// </summary>
     private static string? TryReadResource(string name)
     {
-        var assembly = typeof(BundledCards).GetTypeInfo().Assembly;
+        var assembly = typeof(BundledCards).Assembly;
         using var stream = assembly.GetManifestResourceStream(name);
         if (stream is null) return null;
         using var reader = new StreamReader(stream);
